@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads the main menu scene on click.
+/// </summary>
+public class BackToMenuButton : MonoBehaviour
+{
+    public BackToMenuButton()
+    {
+    }
+
+    void OnClick()
+    {
+        Application.LoadLevel("MainMenu");
+    }
+
+}

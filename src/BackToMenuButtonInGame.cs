@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens the exit confirmation and pauses; repeat clicks while it is open do nothing.
+/// </summary>
+public class BackToMenuButtonInGame : MonoBehaviour
+{
+    public GameObject yesNoMenuObject;
+
+    public BackToMenuButtonInGame()
+    {
+    }
+
+    void OnClick()
+    {
+        if(!yesNoMenuObject.activeSelf)
+        {
+            yesNoMenuObject.SetActive(true);
+            HUD.instance.isExitMenuShowing = true;
+            Global.isPaused = true;
+        }
+    }
+
+}
