@@ -30,6 +30,11 @@ public enum PowerUpType
     
 }
 
+public enum PowerUps
+{
+    BarricadeFix = 0
+}
+
 public enum StoreItemType
 {
     WEAPON,

@@ -41,6 +41,7 @@ public class GameManager : MonoBehaviour {
 
 	void Start () 
 	{
+		Global.isPaused = false;
 		Global.stageTotalKills = 0;
 		Global.currentPoints = 0;
 		Global.stage = 1;

@@ -15,10 +15,10 @@ public class UpgradeWeaponButton : MonoBehaviour {
 
 			StoreData.AddToGunLevel(parentScript.index);
 
+			EasyAnalytics.Instance.sendEventWith("Player Actions", "Purchase", "Upgraded " + Store.instance.storeItems[parentScript.index].itemName, amount);
+
 			//Add button to new states accordingly
 			Store.instance.SetWeaponItemVisual(parentScript);
-
-			EasyAnalytics.Instance.sendEventWith("Player Actions", "Purchase", "Upgraded " + Store.instance.storeItems[parentScript.index].itemName, amount);
 		}
 		else
 		{
