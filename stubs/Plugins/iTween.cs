@@ -34,8 +34,10 @@ public class iTween
 
 	public static void Stop(GameObject target) { tweens.RemoveAll(t => t._target == target); }
 
+	// As iTween's conflict check: a new tween replaces the one of its kind running on the object.
 	static void Add(GameObject target, Hashtable args, string kind)
 	{
+		tweens.RemoveAll(t => t._target == target && t._kind == kind);
 		tweens.Add(new iTween { _target = target, _args = args, _kind = kind });
 	}
 
