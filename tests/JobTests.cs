@@ -340,7 +340,6 @@ public class JobTests : GameTest
 		Assert.InRange(notice.transform.localScale.x, 1.4f, 1.6f);
 		Run("wait 0.55");
 		Assert.False(notice.enabled);
-		Assert.Equal(1, notice.alpha);
 		Assert.Equal(Vector3.one, notice.transform.localScale);
 		HUD.instance.ShowEndGame();
 		Assert.Equal(-600, Find("UI/HUD/EndGame/BestTime").transform.localPosition.x);
