@@ -20,14 +20,14 @@ namespace UnityEngine
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static bool building;
 		internal static string pendingLevel;
-		static List<KeyValuePair<float, Object>> _destroys = new List<KeyValuePair<float, Object>>();
+		static List<KeyValuePair<double, Object>> _destroys = new List<KeyValuePair<double, Object>>();
 		static Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
 		static Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
 		static readonly MethodInfo _memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		/// <summary>Seconds of game time one frame takes.</summary>
 		public static float step = 0.05f;
-		public static float time;
+		public static double time;
 		public static int frameCount;
 		public static string loadedLevel;
 
@@ -113,7 +113,7 @@ namespace UnityEngine
 			foreach(MonoBehaviour b in live)
 				if(Alive(b))
 					Call(b, "LateUpdate", NoArgument);
-			foreach(KeyValuePair<float, Object> d in _destroys.ToArray())
+			foreach(KeyValuePair<double, Object> d in _destroys.ToArray())
 			{
 				if(d.Key <= time + 0.0001f)
 				{
@@ -255,7 +255,7 @@ namespace UnityEngine
 		internal static void Destroy(Object obj, float delay)
 		{
 			if(obj != null)
-				_destroys.Add(new KeyValuePair<float, Object>(time + delay, obj));
+				_destroys.Add(new KeyValuePair<double, Object>(time + delay, obj));
 		}
 
 		static void DestroyNow(Object obj)
@@ -388,7 +388,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return Engine.step; } }
-		public static float time { get { return Engine.time; } }
+		public static float time { get { return (float)Engine.time; } }
 	}
 
 	public static class Debug

@@ -294,7 +294,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string name;
-		internal float resumeAt;
+		internal double resumeAt;
 		internal int frame;
 		internal bool done;
 	}
