@@ -8,7 +8,6 @@ public class FieldEventHandler : MonoBehaviour, ITrackableEventHandler
 {
 	public TrackableBehaviour mTrackableBehaviour;
 	public DissolveScript dissolveScript;
-	public float dissolveDelay = 0f;
 
 	void Start()
 	{
@@ -39,7 +38,7 @@ public class FieldEventHandler : MonoBehaviour, ITrackableEventHandler
 			return;
 		}
 
-		dissolveScript.StartDissolve(dissolveDelay);
+		dissolveScript.StartDissolve(0f);
 	}
 
 	public void OnTrackingLost()

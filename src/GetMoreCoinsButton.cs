@@ -8,7 +8,6 @@ public class GetMoreCoinsButton : MonoBehaviour
 	public static GetMoreCoinsButton instance = null;
 
 	public Vector3 shownPosition;
-	public float moveTime = 0.5f;
 
 	void Awake()
 	{
@@ -20,6 +19,6 @@ public class GetMoreCoinsButton : MonoBehaviour
 
 	public void Move()
 	{
-		iTween.MoveTo(gameObject, iTween.Hash("position", shownPosition, "islocal", true, "time", moveTime));
+		iTween.MoveTo(gameObject, iTween.Hash("position", shownPosition, "islocal", true, "time", 0.5f));
 	}
 }

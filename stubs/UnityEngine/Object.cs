@@ -104,7 +104,7 @@ namespace UnityEngine
 				return;
 			bool was = activeInHierarchy;
 			_active = value;
-			if(!was && activeInHierarchy)
+			if(!was && activeInHierarchy && !Engine.building)
 				Engine.Wake(this);
 		}
 
