@@ -222,8 +222,6 @@ namespace UnityEngine
 				{
 					_touching.Add(c);
 					Engine.Send(gameObject, "OnCollisionEnter", new Collision { gameObject = c.gameObject }, false);
-					if(isDestroyed)
-						return;
 				}
 				else if(!touching)
 					_touching.Remove(c);
@@ -329,12 +327,6 @@ namespace UnityEngine
 		}
 
 		public void SetFloat(string propertyName, float value) { _floats[propertyName] = value; }
-
-		public float GetFloat(string propertyName)
-		{
-			float v;
-			return _floats.TryGetValue(propertyName, out v) ? v : 0;
-		}
 	}
 
 	public class Renderer : Component
@@ -357,7 +349,6 @@ namespace UnityEngine
 
 		public void SetVertexCount(int count) { Array.Resize(ref _positions, count); }
 		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-		public Vector3 GetPosition(int index) { return _positions[index]; }
 
 		public void SetWidth(float start, float end)
 		{
