@@ -202,7 +202,10 @@ public static class Scenes
 		GameObject graphics = Obj("ZombieGraphics", go);
 		zombie.zombieAnimation = Anim(graphics, clips);
 		graphics.AddComponent<ZombieAnimator>();
-		Bones(graphics, false);
+		GameObject head = Bones(graphics, false).transform.FindChild("Spine/Head").gameObject;
+		// The head's box stands out of the body's, so a shot at the head meets it first.
+		Box(head, 0, 6, 3);
+		head.AddComponent<ZombieCollider>();
 		zombie.pivot = Obj("Pivot", go, 0, 5).transform;
 		zombie.ragdoll = ragdoll;
 		zombie.deathEffect = deathEffect;

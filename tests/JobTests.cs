@@ -202,9 +202,10 @@ public class JobTests : GameTest
 	public void ShootingAZombieHurtsThenKillsIt()
 	{
 		StartBasicGame();
-		Assert.True(WaitUntil(() => Zombies().Length > 0, 10));
+		Assert.True(WaitUntil(() => Zombies().Length > 0 && Zombies()[0].targetToAttack != null, 10));
 		Zombie zombie = Zombies()[0];
-		Run("aim ImageTarget/Field/Zombies/0", "send UI/HUD/Panel/FireButton OnPress true", "send UI/HUD/Panel/FireButton OnPress false", "wait 0.05");
+		Run("aim ImageTarget/Field/Zombies/0/ZombieGraphics/Bip01/Spine/Head", "send UI/HUD/Panel/FireButton OnPress true", "send UI/HUD/Panel/FireButton OnPress false",
+			"aim ImageTarget/Field/Zombies/0", "wait 0.05");
 		Assert.Equal(1, zombie.health);
 		Assert.True(Get<UISprite>(Panel + "ZombieHealth").enabled);
 		Assert.Equal(0.5f, Get<UISprite>(Panel + "ZombieHealth").fillAmount);
