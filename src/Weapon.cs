@@ -116,9 +116,10 @@ public class Weapon : MonoBehaviour
 	void HitZombie(RaycastHit hit)
 	{
 		Zombie zombie = hit.transform.GetComponent<Zombie>();
-		if(zombie == null && hit.transform.GetComponent<ZombieCollider>() != null)
+		ZombieCollider part = hit.transform.GetComponent<ZombieCollider>();
+		if(zombie == null && part != null)
 		{
-			zombie = hit.transform.GetComponent<ZombieCollider>().zombie;
+			zombie = part.zombie;
 		}
 
 		if(zombie != null)
