@@ -133,7 +133,8 @@ namespace UnityEngine
 		{
 			float near = 0, far = float.MaxValue;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+			Vector3 low = min, high = max;
+			float[] lo = { low.x, low.y, low.z }, hi = { high.x, high.y, high.z };
 			for(int i = 0; i < 3; i++)
 			{
 				if(Math.Abs(d[i]) < 1e-8f)
