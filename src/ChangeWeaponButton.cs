@@ -159,9 +159,10 @@ public class ChangeWeaponButton : MonoBehaviour
     /// <param name="id"></param>
     public static void ChangeWeaponTo(int id)
     {
-        if(id - 1 >= 0)
+        // Weapon 0 is always available and switches with no GunLevels check.
+        if(id >= 0)
         {
-            if(StoreData.GunLevels[id - 1] > 0)
+            if(id == 0 || StoreData.GunLevels[id - 1] > 0)
             {
                 if(Shooter.instance.currentWeapon != id)
                 {

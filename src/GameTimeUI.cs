@@ -20,10 +20,10 @@ public class GameTimeUI : MonoBehaviour
         if (instance == null)
         {
             instance = this;
-            cachedLabel = GetComponent<UILabel>();
         }
 
-        // Runs on every instance, so a second GameTimeUI with no cachedLabel throws here.
+        // Every instance shows its own label from 0:00.
+        cachedLabel = GetComponent<UILabel>();
         SetTime(0);
     }
 

@@ -5,6 +5,7 @@ public class Granade : MonoBehaviour
 	public GameObject explosionEffect;
 	public float timeForExplosion;
 	private float _currentTimeForExplosion;
+	private bool _exploded;
 	public int damage = 10;
 	public int radius = 100;
 	
@@ -40,7 +41,8 @@ public class Granade : MonoBehaviour
 	
 	void OnCollisionEnter(Collision c)
 	{
-		if(timeForExplosion <= 0 && c.gameObject.GetComponent<Granade>() == null)
+		// Touching several colliders in one step explodes it once.
+		if(timeForExplosion <= 0 && !_exploded && c.gameObject.GetComponent<Granade>() == null)
 		{
 			Explode();
 		}
@@ -48,6 +50,7 @@ public class Granade : MonoBehaviour
 	
 	public void Explode()
 	{
+		_exploded = true;
 		for(int i=0; i < GameManager.instance.zombiesParent.transform.childCount; i ++)
 		{
 			// Every child of zombiesParent within radius world units is damaged. Each child must

@@ -37,6 +37,12 @@ public class SoundAmbient : MonoBehaviour
         {
             if (isFader)
             {
+                // Unmuted with no fade running, the volume comes back at once.
+                if (!_isFading && audio.volume < volume)
+                {
+                    audio.volume = volume;
+                }
+
                 // Checked from highest threshold down so stage 25 picks musicLevels[2], not [1].
                 // musicLevels needs at least three clips.
                 if (Global.stage >= 20)

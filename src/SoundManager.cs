@@ -7,22 +7,18 @@ public class SoundManager : MonoBehaviour
     public GameObject soundEmitterPrefab;
     public List<AudioClip> clips;
 
-    private string _delayedName;
-    
     /// <summary>
-    /// Only one delayed name is stored, so a second call before the delay ends makes both
-    /// coroutines play the second name.
+    /// Each call's coroutine keeps its own name, so overlapping delays each play their own sound.
     /// </summary>
     public void PlaySound(string name, float delay)
     {
-        _delayedName = name;
-        StartCoroutine("Delay", delay);
+        StartCoroutine(Delay(name, delay));
     }
 
-    IEnumerator Delay(float delay)
+    IEnumerator Delay(string name, float delay)
     {
         yield return new WaitForSeconds(delay);
-        Global.PlaySound(_delayedName);
+        Global.PlaySound(name);
     }
 
     public void PlaySoundEmitter(string name, Vector3 position)

@@ -45,6 +45,8 @@ public class JobTests : GameTest
 		Assert.False(Global.isMuted);
 		Assert.Equal("OFF", Text("Settings/Music/Label"));
 		Assert.Equal(0, Get<AudioSource>("SoundAmbient").volume);
+		Run("send Settings/Music OnClick", "wait 0.1");
+		Assert.Equal(1, Get<AudioSource>("SoundAmbient").volume);
 	}
 
 	[Fact]
@@ -169,6 +171,9 @@ public class JobTests : GameTest
 		Assert.True(HUD.instance.isShowing);
 		Assert.Equal("WAVE 1", Text(Panel + "Notification"));
 		Assert.Equal("5", Text(Panel + "Lives"));
+		UILabel secondTime = new GameObject("SecondTime").AddComponent<UILabel>();
+		secondTime.gameObject.AddComponent<GameTimeUI>();
+		Assert.Equal("0:00", secondTime.text);
 		Run("wait 20");
 		Assert.Equal(2, Global.stage);
 		Assert.Matches(@"^0:[12]\d$", Text(Panel + "Time"));
@@ -241,6 +246,9 @@ public class JobTests : GameTest
 		Assert.True(Find("UI/HUD/Panel/SpecialButton/WeaponGraphics/Rifle").activeSelf);
 		Assert.False(Find("UI/HUD/Panel/SpecialButton/WeaponGraphics/HandGun").activeSelf);
 		Assert.Equal(18, Camera.main.fieldOfView);
+		ChangeWeaponButton.ChangeWeaponTo(0);
+		Assert.Equal(0, Shooter.instance.currentWeapon);
+		Assert.True(Find("UI/HUD/Panel/SpecialButton/WeaponGraphics/HandGun").activeSelf);
 		Run("send UI/HUD/Panel/SpecialButton OnClick", "send " + Menu + "Weapon5 OnClick", "wait 0.05");
 		Assert.Equal(35, Camera.main.fieldOfView);
 		Assert.True(WaitUntil(() => Zombies().Length > 0, 10));
@@ -310,9 +318,11 @@ public class JobTests : GameTest
 		Assert.Contains("Sound: rife_fire", Log);
 		Assert.Contains("Couldnt find sound", Log);
 		Global.PlaySound("zombie_hit_01", 0.5f);
+		Global.PlaySound("zombie_hit_03", 0.5f);
 		Assert.DoesNotContain("zombie_hit_01", Log);
 		Run("wait 0.5");
 		Assert.Contains("Sound: zombie_hit_01", Log);
+		Assert.Contains("Sound: zombie_hit_03", Log);
 		Global.PlaySound("zombie_hit_02", Vector3.one);
 		Assert.Contains("Sound: zombie_hit_02", Log);
 		Assert.NotNull(Find("ImageTarget/SoundEmitter(Clone)"));
