@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class BackToMenuButton : MonoBehaviour
 {
-    public BackToMenuButton()
-    {
-    }
-
     void OnClick()
     {
         Application.LoadLevel("MainMenu");

@@ -7,10 +7,6 @@ public class BackToMenuButtonInGame : MonoBehaviour
 {
     public GameObject yesNoMenuObject;
 
-    public BackToMenuButtonInGame()
-    {
-    }
-
     void OnClick()
     {
         if(!yesNoMenuObject.activeSelf)
