@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Object = System.Object;
 
 /// <summary>
 /// Builds the scrollable store list from storeItems and redraws single entries after a purchase;
