@@ -101,7 +101,7 @@ public class ChangeWeaponButton : MonoBehaviour
 
                     // Fill fraction is currentAmmo / magazineCapacity; a magazineCapacity of 0
                     // would give a non-finite value.
-                    AmmoUI.instance.SetAmmoPercentage((((float)Shooter.instance.weapons[Shooter.instance.currentWeapon].data.currentAmmo) / ((float)Shooter.instance.weapons[Shooter.instance.currentWeapon].data.magazineCapacity)));   
+                    AmmoUI.instance.SetAmmoPercentage((float)Shooter.instance.weapons[Shooter.instance.currentWeapon].data.currentAmmo / Shooter.instance.weapons[Shooter.instance.currentWeapon].data.magazineCapacity);   
                 
                     if(SpecialButton.instance.isMenuOpen)
                     {
@@ -136,7 +136,7 @@ public class ChangeWeaponButton : MonoBehaviour
             lastClickedButton = this;
             SpecialButton.instance.ShowNoAmmo(false);
 
-            AmmoUI.instance.SetAmmoPercentage((((float)Shooter.instance.weapons[Shooter.instance.currentWeapon].data.currentAmmo) / ((float)Shooter.instance.weapons[Shooter.instance.currentWeapon].data.magazineCapacity)));   
+            AmmoUI.instance.SetAmmoPercentage((float)Shooter.instance.weapons[Shooter.instance.currentWeapon].data.currentAmmo / Shooter.instance.weapons[Shooter.instance.currentWeapon].data.magazineCapacity);   
                 
             if(SpecialButton.instance.isMenuOpen)
             {

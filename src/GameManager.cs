@@ -384,17 +384,7 @@ public class GameManager : MonoBehaviour {
  
     private IEnumerator SpawnBarricadesCo(float delay) 
 	{
-		List<int> list = new List<int>();
-		list.Add(0);
-		list.Add(1);
-		list.Add(2);
-		list.Add(3);
-		list.Add(4);
-		list.Add(5);
-		list.Add(6);
-		list.Add(7);
-		
-		List<int> indexes = list;
+		List<int> indexes = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7 };
 		int sendMe1 = indexes[Random.Range(0, indexes.Count)];
 		// The list holds 0 to 7, so removing at index sendMe1 removes that value, and sendMe2
 		// always differs from it.
