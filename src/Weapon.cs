@@ -65,7 +65,7 @@ public class Weapon : MonoBehaviour
 			Reload();
 		}
 
-		AmmoUI.instance.SetAmmoPercentage(((float)data.currentAmmo) / ((float)data.magazineCapacity));
+		AmmoUI.instance.SetAmmoPercentage((float)data.currentAmmo / data.magazineCapacity);
 	}
 
 	void Reload()
